@@ -15,6 +15,7 @@ public class PlayerController : MonoBehaviour
 
     private Rigidbody rb;
     private int originalJumpSpeed;
+    private bool jumped;
 
     private int originalmoveSpeed;
 
@@ -49,6 +50,7 @@ public class PlayerController : MonoBehaviour
             if(Input.GetButtonDown("Jump"))
             {
                 rb.AddForce(Vector3.up * jumpSpeed);
+                jumped = true;
             }
 
             if(Input.GetAxis("Horizontal") != 0 || Input.GetAxis("Vertical") != 0)
@@ -87,11 +89,12 @@ public class PlayerController : MonoBehaviour
 
             jumpSpeed = originalJumpSpeed;
             moveSpeed = originalmoveSpeed;
+            jumped = false;
             }
 
         // Bagian ini merupakan ketika kita kelaur map/terjatuh
         // Ketika kita menabrak collider dengan nama Border, maka player akann dijatuhkan
-            if (target.gameObject.name.Equals("Border") && Input.GetButtonDown("Jump"))
+            if (target.gameObject.name.Equals("Border") && jumped)
             {
                 CanMove = false;
                 rb.AddForce(Vector3.down * jumpSpeed);
