@@ -14,7 +14,7 @@ public class Scoring : MonoBehaviour
 
     public GameObject GameOverPanel;
 
-    private PlayerController CanMove;
+    private PlayerController playerController;
 
     private Animator animator;
 
@@ -25,7 +25,7 @@ public class Scoring : MonoBehaviour
 
         lives = GameObject.Find("LivesNumber").GetComponent<UnityEngine.UI.Text>();
 
-        CanMove = gameObject.GetComponent<PlayerController>();
+        playerController = gameObject.GetComponent<PlayerController>();
 
         animator = gameObject.GetComponent<Animator>();
 
@@ -56,7 +56,7 @@ public class Scoring : MonoBehaviour
     void Update() {
         if(score_number == numberOfGems)
         {
-            CanMove.CanMove = false;
+            playerController.CanMove = false;
 
             winPanel.SetActive(true);
 
@@ -65,7 +65,7 @@ public class Scoring : MonoBehaviour
 
         if(lives_number == 0)
         {
-            CanMove.CanMove = false;
+            playerController.CanMove = false;
 
             GameOverPanel.SetActive(true);
 
