@@ -21,9 +21,9 @@ public class Scoring : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        score = GameObject.Find("ScoreNumber").GetComponent<UnityEngine.UI.Text>();
+        score = GameObject.Find("ScoreNumber").GetComponent<Text>();
 
-        lives = GameObject.Find("LivesNumber").GetComponent<UnityEngine.UI.Text>();
+        lives = GameObject.Find("LivesNumber").GetComponent<Text>();
 
         playerController = gameObject.GetComponent<PlayerController>();
 
